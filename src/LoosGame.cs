@@ -20,6 +20,7 @@ public class LoosGame : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		NGUITools.SetActive (loss_panal, false);
+		PlayerPrefs.SetInt("gameover", 0);
 	}
 	
 	// Update is called once per frame
@@ -32,6 +33,7 @@ public class LoosGame : MonoBehaviour {
 
 			if (cal_speed >= 130) {
 				NGUITools.SetActive (loss_panal, true);
+				PlayerPrefs.SetInt("gameover", 1);
 				Time.timeScale = 0;
 			}
 		} else if (temp == 1) {
@@ -41,6 +43,7 @@ public class LoosGame : MonoBehaviour {
 			
 			if (cal_speed >= 130) {
 				NGUITools.SetActive (loss_panal, true);
+				PlayerPrefs.SetInt("gameover", 1);
 				Time.timeScale = 0;
 			}
 		} else if (temp == 2) {
@@ -50,6 +53,7 @@ public class LoosGame : MonoBehaviour {
 			
 			if (cal_speed >= 130) {
 				NGUITools.SetActive (loss_panal, true);
+				PlayerPrefs.SetInt("gameover", 1);
 				Time.timeScale = 0;
 			}
 		}

@@ -57,8 +57,7 @@ public class gameControllerScript : MonoBehaviour {
 		// on existing installs unless the marker value changes too.
 		if(PlayerPrefs.GetInt("PrefSet") !=3)
 		{
-			// Only level 0 starts unlocked; all three cars start unlocked, so the car unlock
-			// dialog only appears if a "Car" key is cleared elsewhere.
+			// Only level 0 and car 0 start unlocked.
 			PlayerPrefs.SetInt("Level0",1);
 			PlayerPrefs.SetInt("Level1",0);
 			PlayerPrefs.SetInt("Level2",0);
@@ -68,8 +67,8 @@ public class gameControllerScript : MonoBehaviour {
 			PlayerPrefs.SetInt("LevelCost2",7000);
 			
 			PlayerPrefs.SetInt("Car0",1);
-			PlayerPrefs.SetInt("Car1",1);
-			PlayerPrefs.SetInt("Car2",1);
+			PlayerPrefs.SetInt("Car1",0);
+			PlayerPrefs.SetInt("Car2",0);
 			
 			
 			PlayerPrefs.SetInt("CarCost0",1000);
@@ -139,7 +138,7 @@ public class gameControllerScript : MonoBehaviour {
 		if(other.gameObject.name == playGameBtn.name)
 		{
 			ShowAdsInSequance.showNextAd(1);
-			ShowGUI("SC");
+			ShowGUI("SL");
 		}
 		else if(other.gameObject.name == selectLevelBtn.name)
 		{	
@@ -190,15 +189,15 @@ public class gameControllerScript : MonoBehaviour {
 		}
 		else if(other.gameObject.name == BTMMFSLScBtn.name)
 		{
-			// The four back buttons all return to the main menu and pass 0 to showNextAd, while
-			// forward navigation passes 1.
+			// The back buttons pass 0 to showNextAd, while forward navigation passes 1; this one and
+			// the credits and settings ones return to the main menu, BTSLFSCScBtn to the level panel.
 			ShowAdsInSequance.showNextAd(0);
 			ShowGUI("MM");
 		}
 		else if(other.gameObject.name == BTSLFSCScBtn.name)
 		{
 			ShowAdsInSequance.showNextAd(0);
-			ShowGUI("MM");
+			ShowGUI("SL");
 			}
 		else if(other.gameObject.name == BTMMFSeScBtn.name)
 		{
@@ -310,9 +309,8 @@ public class gameControllerScript : MonoBehaviour {
 		
 		pointsReqToUnlockLevel.text = ""+PlayerPrefs.GetInt("LevelCost"+PresentLevel)+"  POINTS";
 		
-		// A strict greater-than, so a balance exactly equal to the cost is treated as too low,
-		// e.g. 1000 points cannot buy the 1000-point level.
-		if(PlayerPrefs.GetInt("PlayerPoints")> PlayerPrefs.GetInt("LevelCost"+PresentLevel))
+		// A balance equal to the cost is enough, e.g. 1000 points buy the 1000-point level.
+		if(PlayerPrefs.GetInt("PlayerPoints")>= PlayerPrefs.GetInt("LevelCost"+PresentLevel))
 		{
 			NGUITools.SetActive(HasPointsToUnlockLevel,true);
 			NGUITools.SetActive(HasNotPointsToUnlockLevel,false);
@@ -355,8 +353,8 @@ public class gameControllerScript : MonoBehaviour {
 		
 		pointsReqToUnlockCar.text = ""+PlayerPrefs.GetInt("CarCost"+PresentCar)+"  POINTS";
 		
-		// Strict comparison again: 4000 points cannot buy the 4000-point car.
-		if(PlayerPrefs.GetInt("PlayerPoints")> PlayerPrefs.GetInt("CarCost"+PresentCar))
+		// Again a balance equal to the cost is enough: 4000 points buy the 4000-point car.
+		if(PlayerPrefs.GetInt("PlayerPoints")>= PlayerPrefs.GetInt("CarCost"+PresentCar))
 		{
 			NGUITools.SetActive(HasPointsToUnlockCar,true);
 			NGUITools.SetActive(HasNotPointsToUnlockCar,false);

@@ -69,8 +69,8 @@ public GameObject[] cararray;
 			}
 	
 	
-	// The selection is written every frame, so "currentCar" always matches the static index.
-	PlayerPrefs.SetInt("currentCar",car);
+	// The selection is written every frame, so "SelectedCar" always matches the static index.
+	PlayerPrefs.SetInt("SelectedCar",car);
 	}
 	
 	}
