@@ -197,12 +197,13 @@ public static class Host
 	{
 		string[] parts = arg.Split(' ');
 		float x, y, z;
+		GameObject go;
 		if (parts.Length != 4 || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
 			|| !float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y)
 			|| !float.TryParse(parts[3], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
 			Console.WriteLine("rotate takes a name and three angles");
-		else if (Visible(parts[0]) != null)
-			Visible(parts[0]).transform.rotation = Quaternion.Euler(x, y, z);
+		else if ((go = Visible(parts[0])) != null)
+			go.transform.rotation = Quaternion.Euler(x, y, z);
 	}
 
 	static void Show()
