@@ -32,7 +32,7 @@ public static class Host
 		Add<StartPage>("StartButton");
 		Add<loadscreen>("loadscreen");
 		Add<newcar>("newcar").cararray = new[] { Obj("carPicture0"), Obj("carPicture1"), Obj("carPicture2") };
-		Add<NextCar>("NextCarButton").gameObject.AddComponent<UISprite>();
+		Add<NextCar>("NextCarButton");
 		Add<prevscript>("PrevCarButton");
 		Add<PlayGame>("PlayButton");
 	}
