@@ -129,15 +129,19 @@ public static class Host
 			else if (field.FieldType == typeof(Texture))
 				field.SetValue(script, new Texture { name = field.Name });
 			else if (typeof(Component).IsAssignableFrom(field.FieldType))
-				field.SetValue(script, Obj(field.Name).GetComponent(field.FieldType.Name) ?? Obj(field.Name).AddComponent(field.FieldType));
+			{
+				GameObject holder = Obj(field.Name);
+				field.SetValue(script, holder.GetComponent(field.FieldType.Name) ?? holder.AddComponent(field.FieldType));
+			}
 		}
 		return script;
 	}
 
 	static void Panel(string panel, params string[] children)
 	{
+		Transform parent = Obj(panel).transform;
 		foreach (string child in children)
-			Obj(child).transform.parent = Obj(panel).transform;
+			Obj(child).transform.parent = parent;
 	}
 
 	static void Hide(params string[] names)
