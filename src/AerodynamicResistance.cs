@@ -8,7 +8,7 @@ public class AerodynamicResistance : MonoBehaviour
 	/// Drag is proportional to velocity times its absolute value, so it keeps the opposing sign;
 	/// e.g. a local z of 10 with coefficient 0.5 gives -2*0.5*10*10 = -100.
 	/// </summary>
-	void Update()
+	void FixedUpdate()
 	{
 		// Computed in local space so each axis gets its own coefficient, then turned back into
 		// world space before the force is applied.

@@ -30,6 +30,7 @@ public class PauseGame : MonoBehaviour {
 			pauseEnabled = false;
 			Time.timeScale = 1;
             AudioListener.volume = 1;
+            NGUITools.SetActive(pause_panal, false);
 		}
 
 		else if(pauseEnabled == false)

@@ -17,7 +17,7 @@ public class ScoeCalculate : MonoBehaviour {
 	void Update ()
 	{
 		
-		// A gameover value of 0 means the run is going; 1 writes the score.
+		// A gameover value of 0 means the run is going; 1 writes the score if it beats the high score.
 		if(PlayerPrefs.GetInt("gameover")==0){
 		TimerCount clock = new TimerCount();
 		time = clock.max_time;
@@ -64,7 +64,7 @@ public class ScoeCalculate : MonoBehaviour {
 			lable.text = "" + score;
 		}
 	}
-		else if(PlayerPrefs.GetInt("gameover") ==1)
+		else if(PlayerPrefs.GetInt("gameover") ==1 && score > PlayerPrefs.GetFloat("highscore"))
 			PlayerPrefs.SetFloat("highscore", score);
 	}
 }

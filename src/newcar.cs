@@ -3,8 +3,8 @@ using UnityEngine;
 public class newcar : MonoBehaviour {
 public GameObject[] cararray;
 	/// <summary>
-	/// Static flags are set by button scripts such as prevscript and consumed in Update; each flag
-	/// is cleared only when the move actually happens.
+	/// Static flags are set by button scripts such as prevscript and consumed in Update; both are
+	/// cleared each Update, so a press at either end is dropped.
 	/// </summary>
 	public static bool prev;
 	public static bool next=false;
@@ -30,8 +30,6 @@ public GameObject[] cararray;
 	void Update () {
 	int i =0;
 
-	// At the last index a pending next flag is left set, so it fires later if car moves back below
-	// the end.
 	if(next && car<cararray.Length-1)
 		{
 			next=false;
@@ -49,7 +47,6 @@ public GameObject[] cararray;
 			}
 			}
 			}
-	// At index 0 a pending prev flag stays true in the same way.
 	if(prev && car!=0)
 	{
 		prev=false;
@@ -67,7 +64,8 @@ public GameObject[] cararray;
 			}
 			}
 			}
-	
+	next=false;
+	prev=false;
 	
 	// The selection is written every frame, so "SelectedCar" always matches the static index.
 	PlayerPrefs.SetInt("SelectedCar",car);

@@ -252,7 +252,13 @@ public class Jobs : Play
 		Assert.Equal(0f, PlayerPrefs.GetFloat("highscore"));
 		Do("frames 500");
 		Assert.True(Shown("loss_panal"));
-		Assert.Equal(float.Parse(Label("lable")), PlayerPrefs.GetFloat("highscore"));
+		float best = PlayerPrefs.GetFloat("highscore");
+		Assert.Equal(float.Parse(Label("lable")), best);
+		Do("click RestartGame", "frames 2");
+		Obj("RedCar").rigidbody.velocity = new Vector3(0, 0, 140);
+		Do("frames 2");
+		Assert.True(Shown("loss_panal"));
+		Assert.Equal(best, PlayerPrefs.GetFloat("highscore"));
 	}
 
 	[Fact]

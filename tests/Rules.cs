@@ -36,6 +36,8 @@ public class Rules : Play
 			Do("click NextCarButton", "frames 1");
 		Assert.True(Shown("carPicture2"));
 		Assert.Equal(2, Pref("SelectedCar"));
+		Do("click PrevCarButton", "frames 2");
+		Assert.True(Shown("carPicture1"));
 	}
 
 	[Fact]
@@ -47,7 +49,7 @@ public class Rules : Play
 		body.transform.position = new Vector3(0, 100, 0);
 		body.transform.rotation = Quaternion.Euler(0, 90, 0);
 		body.rigidbody.velocity = new Vector3(10, 0, 10);
-		Do("frames 2");
+		Do("frames 1");
 		Assert.Equal(10 - 2 * 0.5f * 100 / 100 * 0.02f, body.rigidbody.velocity.x, 4);
 		Assert.Equal(10 - 2 * 3f * 100 / 100 * 0.02f, body.rigidbody.velocity.z, 4);
 	}
