@@ -13,8 +13,8 @@ public class AerodynamicResistance : MonoBehaviour
 		// Computed in local space so each axis gets its own coefficient, then turned back into
 		// world space before the force is applied.
 		Vector3 localVelocity = transform.InverseTransformDirection(rigidbody.velocity);
-		Vector3 velocity2 = new Vector3(Mathf.Abs(localVelocity.x),Mathf.Abs(localVelocity.y),Mathf.Abs(localVelocity.z));
-		Vector3 force = Vector3.Scale(Vector3.Scale(localVelocity,velocity2),-2f * coefficients);
+		Vector3 absoluteVelocity = new Vector3(Mathf.Abs(localVelocity.x),Mathf.Abs(localVelocity.y),Mathf.Abs(localVelocity.z));
+		Vector3 force = Vector3.Scale(Vector3.Scale(localVelocity,absoluteVelocity),-2f * coefficients);
 
 		rigidbody.AddForce( transform.TransformDirection(force) );
 	}

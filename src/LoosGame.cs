@@ -15,7 +15,7 @@ public class LoosGame : MonoBehaviour {
 	/// Read once when the component is created, so later changes to newcar.car are not seen. Values
 	/// other than 0 to 2 watch no car.
 	/// </summary>
-	private int temp = newcar.car; 
+	private int selectedCar = newcar.car; 
 
 	// Use this for initialization
 	void Start () {
@@ -25,7 +25,7 @@ public class LoosGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (temp == 0) {
+		if (selectedCar == 0) {
 			// Rounding means a speed of 129.6 already counts as 130 and triggers the loss.
 			cal_speed = Mathf.Round (car1.rigidbody.velocity.magnitude);
 			TimerCount timerCount = new TimerCount ();
@@ -36,7 +36,7 @@ public class LoosGame : MonoBehaviour {
 				PlayerPrefs.SetInt("gameover", 1);
 				Time.timeScale = 0;
 			}
-		} else if (temp == 1) {
+		} else if (selectedCar == 1) {
 			cal_speed = Mathf.Round (car2.rigidbody.velocity.magnitude);
 			TimerCount timerCount = new TimerCount ();
 			tim = timerCount.myTimer;
@@ -46,7 +46,7 @@ public class LoosGame : MonoBehaviour {
 				PlayerPrefs.SetInt("gameover", 1);
 				Time.timeScale = 0;
 			}
-		} else if (temp == 2) {
+		} else if (selectedCar == 2) {
 			cal_speed = Mathf.Round (car3.rigidbody.velocity.magnitude);
 			TimerCount timerCount = new TimerCount ();
 			tim = timerCount.myTimer;

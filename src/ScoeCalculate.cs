@@ -11,7 +11,7 @@ public class ScoeCalculate : MonoBehaviour {
     /// <summary>
     /// This field initializer reads newcar.car once, when the component is created.
     /// </summary>
-    private int temp = newcar.car;
+    private int selectedCar = newcar.car;
 	
 	// Update is called once per frame
 	void Update ()
@@ -21,7 +21,7 @@ public class ScoeCalculate : MonoBehaviour {
 		if(PlayerPrefs.GetInt("gameover")==0){
 		TimerCount clock = new TimerCount();
 		time = clock.max_time;
-		if (temp == 0)/*check car is on*/
+		if (selectedCar == 0)/*check car is on*/
 		{
 			if (time > 5)/*time must pass 5 seconds*/
 			{
@@ -36,7 +36,7 @@ public class ScoeCalculate : MonoBehaviour {
 			}
 			lable.text = "" + score;
 		}
-		else if (temp == 1)
+		else if (selectedCar == 1)
 		{
 			if (time > 5)
 			{
@@ -50,7 +50,7 @@ public class ScoeCalculate : MonoBehaviour {
 			}
 			lable.text = "" + score;
 		}
-		else if (temp == 2)
+		else if (selectedCar == 2)
 		{
 			if (time > 5)
 			{
