@@ -28,8 +28,7 @@ public class LoosGame : MonoBehaviour {
 		if (selectedCar == 0) {
 			// Rounding means a speed of 129.6 already counts as 130 and triggers the loss.
 			cal_speed = Mathf.Round (car1.rigidbody.velocity.magnitude);
-			TimerCount timerCount = new TimerCount ();
-			tim = timerCount.myTimer;
+			tim = new TimerCount ().myTimer;
 
 			if (cal_speed >= 130) {
 				NGUITools.SetActive (loss_panal, true);
@@ -38,8 +37,7 @@ public class LoosGame : MonoBehaviour {
 			}
 		} else if (selectedCar == 1) {
 			cal_speed = Mathf.Round (car2.rigidbody.velocity.magnitude);
-			TimerCount timerCount = new TimerCount ();
-			tim = timerCount.myTimer;
+			tim = new TimerCount ().myTimer;
 			
 			if (cal_speed >= 130) {
 				NGUITools.SetActive (loss_panal, true);
@@ -48,8 +46,7 @@ public class LoosGame : MonoBehaviour {
 			}
 		} else if (selectedCar == 2) {
 			cal_speed = Mathf.Round (car3.rigidbody.velocity.magnitude);
-			TimerCount timerCount = new TimerCount ();
-			tim = timerCount.myTimer;
+			tim = new TimerCount ().myTimer;
 			
 			if (cal_speed >= 130) {
 				NGUITools.SetActive (loss_panal, true);

@@ -67,7 +67,7 @@ public class PlayController : MonoBehaviour {
         Time.timeScale = 1;
 		StartTime = 150;
 		timeSpent = 0;
-		GameTimeMin = 0; GameTimeMin = 0; GameTimeSec = 0;
+		GameTime = 0; GameTimeMin = 0; GameTimeSec = 0;
 		SpeedDisplay = 0; ScoreDisplay = 0;
 
         
@@ -128,7 +128,7 @@ public class PlayController : MonoBehaviour {
 				AddPoints();
 			// Time.timeScale is global and outlives the scene, so unpause before reloading.
 			Time.timeScale = 1;
-			Application.LoadLevel("" + Application.loadedLevelName);
+			Application.LoadLevel(Application.loadedLevelName);
 		}
 		
 		else if(other.gameObject.name == PauseButton.name){
@@ -201,7 +201,7 @@ public class PlayController : MonoBehaviour {
 		{
 			// With StartTime 150, 30 seconds spent gives (150-30)/150 = 0.8; it reaches exactly 0
 			// at 150.
-			fuel.sliderValue = (PlayController.MaximumTime-timeSpent)*1f/(StartTime*1f);
+			fuel.sliderValue = (PlayController.MaximumTime-timeSpent)*1f/StartTime;
 		
 			if(fuel.sliderValue==0)
 			{

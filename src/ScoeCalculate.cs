@@ -19,8 +19,7 @@ public class ScoeCalculate : MonoBehaviour {
 		
 		// A gameover value of 0 means the run is going; 1 writes the score if it beats the high score.
 		if(PlayerPrefs.GetInt("gameover")==0){
-		TimerCount clock = new TimerCount();
-		time = clock.max_time;
+		time = new TimerCount().max_time;
 		if (selectedCar == 0)/*check car is on*/
 		{
 			if (time > 5)/*time must pass 5 seconds*/
