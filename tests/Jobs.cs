@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the design's list, through the host's own levels and commands.
+// One test for each job of the game, through the host's own levels and commands.
 public class Jobs : Play
 {
 	static readonly string[] panels = { "mainMenuPanel", "selectLevelPanel", "selectCarPanel", "craditsPanel", "SettingsPanel" };
